@@ -51,6 +51,10 @@ public partial class Registry : MonoBehaviour {
 		SetInputPaused (true);
 	}
 
+	public static void SetInputPaused (bool paused) {
+		INPUT_PAUSED = paused;
+	}
+
 	void Update () {
 
 		//CHECK FOR SPACEBAR BEFORE GAME STARTS
