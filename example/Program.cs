@@ -18,8 +18,7 @@ Application.sceneBuilder = level => {
 	((SphereCollider) builder.vanillaPickup.AddComponent("SphereCollider")).isTrigger = true;
 	builder.vanillaEnemy = new GameObject("Enemy");
 	((BoxCollider) builder.vanillaEnemy.AddComponent("BoxCollider")).isTrigger = true;
-	builder.vanillaPickupModel = (GameObject) Resources.Load("models/cube");
-	builder.vanillaEnemyModel = (GameObject) Resources.Load("models/cube");
+	builder.vanillaPickupModel = builder.vanillaEnemyModel = (GameObject) Resources.Load("models/cube");
 
 	PlacementPlan plan = new PlacementPlan();
 	plan.prefabs.AddRange(new[] { builder.vanillaPickup, builder.vanillaEnemy });

@@ -38,7 +38,7 @@ namespace UnityEngine
 				if (cc is MonoBehaviour b) b.started = false;
 				copy.components.Add(cc);
 			}
-			foreach (Transform child in original.transform.children.ToList())
+			foreach (Transform child in original.transform.children)
 				clone(child.gameObject).transform.parent = copy.transform;
 			return copy;
 		}
