@@ -26,6 +26,9 @@ public partial class Registry : MonoBehaviour {
 
 	public bool showTitle = true;
 
+	GameObject objectiveCam1;
+	GameObject objectiveCam2;
+
 	void Start () {
 		
 		uiTextStyle = new GUIStyle();
@@ -63,8 +66,10 @@ public partial class Registry : MonoBehaviour {
 				GAME_STARTED = true;
 				SetInputPaused (false);
 				showTitle = false;
-				GameObject.Find("_ObjectiveCam1").active = false;
-				GameObject.Find("_ObjectiveCam2").active = false;
+				objectiveCam1 = GameObject.Find("_ObjectiveCam1");
+				objectiveCam1.active = false;
+				objectiveCam2 = GameObject.Find("_ObjectiveCam2");
+				objectiveCam2.active = false;
 	  		}
 	   	}
 
@@ -74,8 +79,8 @@ public partial class Registry : MonoBehaviour {
 				Application.LoadLevel (0);
 				PLAYER_ALIVE = true;
 				GAME_STARTED = false;
-				GameObject.Find("_ObjectiveCam1").active = true;
-				GameObject.Find("_ObjectiveCam2").active = true;
+				objectiveCam1.active = true;
+				objectiveCam2.active = true;
 	  		}
 	   	}
 

@@ -10,6 +10,7 @@ public class RegistryTests
 {
 	StringWriter screen = new StringWriter();
 	Registry registry;
+	GameObject cam1, cam2;
 	int levelsLoaded;
 
 	public RegistryTests()
@@ -23,8 +24,8 @@ public class RegistryTests
 		Console.SetOut(screen);
 		Application.sceneBuilder = level => {
 			levelsLoaded++;
-			new GameObject("_ObjectiveCam1");
-			new GameObject("_ObjectiveCam2");
+			cam1 = new GameObject("_ObjectiveCam1");
+			cam2 = new GameObject("_ObjectiveCam2");
 			registry = (Registry) new GameObject("Registry").AddComponent("Registry");
 			registry.gameTitle = Registry.GAME_NAME;
 		};
@@ -63,8 +64,8 @@ public class RegistryTests
 		frame(KeyCode.Space);
 		Assert.True(Registry.GAME_STARTED);
 		Assert.False(Registry.INPUT_PAUSED);
-		Assert.False(GameObject.Find("_ObjectiveCam1").active);
-		Assert.False(GameObject.Find("_ObjectiveCam2").active);
+		Assert.False(cam1.active);
+		Assert.False(cam2.active);
 		string drawn = frame();
 		Assert.Contains("Score: 0", drawn);
 		Assert.DoesNotContain("Press Spacebar", drawn);
@@ -79,13 +80,14 @@ public class RegistryTests
 		Assert.Contains("GAME OVER", drawn);
 		Assert.Contains("R to Restart", drawn);
 		Registry before = registry;
+		GameObject oldCam1 = cam1, oldCam2 = cam2;
 		frame(KeyCode.R);
 		Assert.Equal(1, levelsLoaded);
 		Assert.NotSame(before, registry);
 		Assert.True(Registry.PLAYER_ALIVE);
 		Assert.False(Registry.GAME_STARTED);
-		Assert.True(GameObject.Find("_ObjectiveCam1").active);
-		Assert.True(GameObject.Find("_ObjectiveCam2").active);
+		Assert.True(oldCam1.active);
+		Assert.True(oldCam2.active);
 		Assert.Contains("Press Spacebar To Begin", frame());
 	}
 
@@ -108,8 +110,8 @@ public class RegistryTests
 		Assert.Equal(0, levelsLoaded);
 		Assert.False(Application.quitRequested);
 		frame(KeyCode.Space);
-		GameObject.Find("_ObjectiveCam1").active = true;
+		cam1.active = true;
 		frame(KeyCode.Space);
-		Assert.True(GameObject.Find("_ObjectiveCam1").active);
+		Assert.True(cam1.active);
 	}
 }

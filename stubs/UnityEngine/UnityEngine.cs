@@ -88,7 +88,7 @@ namespace UnityEngine
 			all.Add(this);
 		}
 
-		public static GameObject Find(string name) { return all.Find(go => go.name == name); }
+		public static GameObject Find(string name) { return all.Find(go => go.name == name && go.active); }
 
 		public static GameObject[] FindGameObjectsWithTag(string tag) { return all.Where(go => go.tag == tag).ToArray(); }
 
