@@ -94,7 +94,7 @@ public class ModelUtils {
 	
 	public static Vector3 getDimOfModel (GameObject themodel) 
 	{
-		Vector3 modelScale;
+		Vector3 modelDim;
 
 		//axis aligned bounding box (AABB)
 		//minimum x, y, and z
@@ -127,8 +127,8 @@ public class ModelUtils {
 				aabb_max_z = v.z;
 		}
 		
-		modelScale = new Vector3(aabb_max_x-aabb_min_x,aabb_max_y-aabb_min_y,aabb_max_z-aabb_min_z);
-		return modelScale;
+		modelDim = new Vector3(aabb_max_x-aabb_min_x,aabb_max_y-aabb_min_y,aabb_max_z-aabb_min_z);
+		return modelDim;
 	}
 
 }
