@@ -86,8 +86,6 @@ public class ModelUtils {
 				aabb_max_z = v.z;
 		}
 
-		float largestDim = 1.0f/(aabb_max_x - aabb_min_x);
-		
 	modelScale = new Vector3(1f/(aabb_max_x-aabb_min_x),1f/(aabb_max_z-aabb_min_z),1f/(aabb_max_y-aabb_min_y));
 		return modelScale;
 	}
